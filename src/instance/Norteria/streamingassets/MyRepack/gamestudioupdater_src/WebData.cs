@@ -9,8 +9,8 @@ namespace GamestudioUpdater
         public static string HTTPGetString(string uri)
         {
             WebClient wc = new WebClient();
-            StreamReader strReader = new StreamReader(wc.OpenRead(uri));
-            return strReader.ReadToEnd();
+            using (StreamReader strReader = new StreamReader(wc.OpenRead(uri)))
+                return strReader.ReadToEnd();
         }
 
         public static void HTTPGetFile(string uri, string localfile)

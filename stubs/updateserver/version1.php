@@ -1,0 +1,1 @@
+readme.txt|game.cfg
