@@ -46,7 +46,6 @@ public class UpdaterTests
         updater.Start();
         for (int wait = 0; wait < 100 && finished == 0; wait++)
             Thread.Sleep(100);
-        listener.Stop();
 
         Assert.Equal(new[] { "2:0:a.txt", "2:1:b.txt", "3:0:c.txt" }, reported);
         Assert.Equal(1, finished);
