@@ -1,4 +1,6 @@
 using System;
+using System.Globalization;
+using System.Net;
 using System.Threading;
 
 namespace GamestudioUpdater
@@ -67,36 +69,45 @@ namespace GamestudioUpdater
 
         private void GSUpdaterStartDownload()
         {
-            string str = WebData.HTTPGetString(baseadress + "vlist.php");
-
-            int count = str.Split(',').Length;
-            revisions = new float[count];
-
-            string[] strrevarr = str.Split(',');
-            for (int ia = 0; ia < strrevarr.Length; ia++)
-                revisions[ia] = Convert.ToSingle(strrevarr[ia]);
-
-            foreach (float i in revisions)
+            try
             {
-                if (i > actualRevision)
+                string str = WebData.HTTPGetString(baseadress + "vlist.php");
+
+                int count = str.Split(',').Length;
+                revisions = new float[count];
+
+                string[] strrevarr = str.Split(',');
+                for (int ia = 0; ia < strrevarr.Length; ia++)
+                    revisions[ia] = Convert.ToSingle(strrevarr[ia], CultureInfo.InvariantCulture);
+
+                foreach (float i in revisions)
                 {
-                    string strv = WebData.HTTPGetString(baseadress + String.Format("version{0}.php", i));
-                    fileList = strv.Split('|');
-
-                    for(int a = 0; a < fileList.Length; a++)
+                    if (i > actualRevision)
                     {
-                        string fileName = fileList[a];
+                        string strv = WebData.HTTPGetString(baseadress + String.Format(CultureInfo.InvariantCulture, "version{0}.php", i));
+                        fileList = strv.Split('|');
 
-                        string localFilePath = targetPath + fileName.Replace("/", "\\");
-                        string remoteFilePath = baseadress + String.Format("version{0}/", i) + fileName.Replace("\\", "/");
+                        for(int a = 0; a < fileList.Length; a++)
+                        {
+                            string fileName = fileList[a];
+
+                            string localFilePath = targetPath + fileName.Replace("/", "\\");
+                            string remoteFilePath = baseadress + String.Format(CultureInfo.InvariantCulture, "version{0}/", i) + fileName.Replace("\\", "/");
                         
-                        WebData.HTTPGetFile(remoteFilePath, localFilePath);
+                            WebData.HTTPGetFile(remoteFilePath, localFilePath);
 
-                        if(DownloadProcess != null)  // test if we have subscribers
-                            DownloadProcess(this, new DownloadEventArgs(i, a));
+                            if(DownloadProcess != null)  // test if we have subscribers
+                                DownloadProcess(this, new DownloadEventArgs(i, a));
+                        }
+                        actualRevision = i;
                     }
-                    actualRevision = i;
                 }
+            }
+            catch (WebException)  // the server or a file could not be had: actualRevision stays at the last revision fully downloaded
+            {
+            }
+            catch (FormatException)  // the revision list does not parse
+            {
             }
             if (DownloadFinished != null)  // test if we have subscribers
                 DownloadFinished(this, new EventArgs());
