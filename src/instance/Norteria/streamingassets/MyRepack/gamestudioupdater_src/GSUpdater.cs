@@ -71,35 +71,34 @@ namespace GamestudioUpdater
         {
             try
             {
-                string str = WebData.HTTPGetString(baseadress + "vlist.php");
+                string revisionList = WebData.HTTPGetString(baseadress + "vlist.php");
 
-                int count = str.Split(',').Length;
-                revisions = new float[count];
+                revisions = new float[revisionList.Split(',').Length];
 
-                string[] strrevarr = str.Split(',');
-                for (int ia = 0; ia < strrevarr.Length; ia++)
-                    revisions[ia] = Convert.ToSingle(strrevarr[ia], CultureInfo.InvariantCulture);
+                string[] revisionTexts = revisionList.Split(',');
+                for (int index = 0; index < revisionTexts.Length; index++)
+                    revisions[index] = Convert.ToSingle(revisionTexts[index], CultureInfo.InvariantCulture);
 
-                foreach (float i in revisions)
+                foreach (float revision in revisions)
                 {
-                    if (i > actualRevision)
+                    if (revision > actualRevision)
                     {
-                        string strv = WebData.HTTPGetString(baseadress + String.Format(CultureInfo.InvariantCulture, "version{0}.php", i));
-                        fileList = strv.Split('|');
+                        string fileListText = WebData.HTTPGetString(baseadress + String.Format(CultureInfo.InvariantCulture, "version{0}.php", revision));
+                        fileList = fileListText.Split('|');
 
-                        for(int a = 0; a < fileList.Length; a++)
+                        for(int fileIndex = 0; fileIndex < fileList.Length; fileIndex++)
                         {
-                            string fileName = fileList[a];
+                            string fileName = fileList[fileIndex];
 
                             string localFilePath = targetPath + fileName.Replace("/", "\\");
-                            string remoteFilePath = baseadress + String.Format(CultureInfo.InvariantCulture, "version{0}/", i) + fileName.Replace("\\", "/");
+                            string remoteFilePath = baseadress + String.Format(CultureInfo.InvariantCulture, "version{0}/", revision) + fileName.Replace("\\", "/");
                         
                             WebData.HTTPGetFile(remoteFilePath, localFilePath);
 
                             if(DownloadProcess != null)  // test if we have subscribers
-                                DownloadProcess(this, new DownloadEventArgs(i, a));
+                                DownloadProcess(this, new DownloadEventArgs(revision, fileIndex));
                         }
-                        actualRevision = i;
+                        actualRevision = revision;
                     }
                 }
             }
