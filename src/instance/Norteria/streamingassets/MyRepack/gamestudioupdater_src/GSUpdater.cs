@@ -73,9 +73,9 @@ namespace GamestudioUpdater
             {
                 string revisionList = WebData.HTTPGetString(baseadress + "vlist.php");
 
-                revisions = new float[revisionList.Split(',').Length];
-
                 string[] revisionTexts = revisionList.Split(',');
+                revisions = new float[revisionTexts.Length];
+
                 for (int index = 0; index < revisionTexts.Length; index++)
                     revisions[index] = Convert.ToSingle(revisionTexts[index], CultureInfo.InvariantCulture);
 
